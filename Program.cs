@@ -17,12 +17,7 @@ public static class Program
         {
             string[] words = line.Trim().Split(' ');
             GameManager gm = GameObject.FindObjectsOfType<GameManager>()[0];
-            if (words[0] == "click" && gm.boton.activeSelf)
-            {
-                gm.resetGame();
-                PlayerLoop.Frame(0.1f, KeyCode.None);
-            }
-            else if (words[0] == "wait")
+            if (words[0] == "wait")
             {
                 for (int i = 0; i < float.Parse(words[1]) * 10; i++)
                 {
@@ -32,6 +27,11 @@ public static class Program
             else if (words[0] != "click")
             {
                 PlayerLoop.Frame(0.1f, words[0] == "up" ? KeyCode.UpArrow : words[0] == "down" ? KeyCode.DownArrow : words[0] == "space" ? KeyCode.Space : KeyCode.None);
+            }
+            else if (gm.boton.activeSelf)
+            {
+                gm.resetGame();
+                PlayerLoop.Frame(0.1f, KeyCode.None);
             }
             Print();
         }
